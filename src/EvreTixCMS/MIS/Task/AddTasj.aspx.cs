@@ -21,7 +21,7 @@ public partial class MIS_Task_AddTasj : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        buser.CheckIsLogin("/MIS/AddTask.aspx");
+        buser.CheckIsLogin("/MIS/Task/AddTasj.aspx");
         buser.GetLogin();
         if (!IsPostBack && Request.QueryString["ID"] != null)
         {
@@ -58,6 +58,7 @@ public partial class MIS_Task_AddTasj : System.Web.UI.Page
         mps.UserInfo = "";
         mps.WebCoding = TextJoiner.Text;
         mps.Rating = 0;
+        getFilePath();
         if (Request.QueryString["ID"] != null)
         {
             bps.GetUpdate(mps);

@@ -131,7 +131,7 @@ public partial class MIS_Task_TaskInfoView : System.Web.UI.Page
         model.IsShare = lblJoiner.Text;
         model.IsElit = 0;
         bll.insert(model);
-        function.JsAlert("发表成功！", "TalkView.aspx?TID=" + Request.QueryString["TID"] + "&ID=" + Request.QueryString["ID"]);
+        function.JsAlert("发表成功！", "TaskInfoView.aspx?TID=" + Request.QueryString["TID"] + "&ID=" + Request.QueryString["ID"]);
     }
     public void Page_list(DataTable Cll)
     {

@@ -7,10 +7,10 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
-using ZoomLa.Common;
+using EvreTix.Common;
 
-using ZoomLa.BLL;
-using ZoomLa.Model;
+using EvreTix.BLL;
+using EvreTix.Model;
 
 public class MIS_Task_AddTotal : System.Web.UI.Page
 {

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="Submit.aspx.cs" Inherits="MIS_Task_Submit" %>
