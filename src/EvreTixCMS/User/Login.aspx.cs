@@ -16,6 +16,7 @@ public partial class User_Login : System.Web.UI.Page
             return;
         }
         SqlHelper.ExecuteScalar("insert into ZL_User (UserName) select @UserName where not exists (select 1 from ZL_User where UserName=@UserName)", new SqlParameter("UserName", name));
-        FormsAuthentication.RedirectFromLoginPage(name, false);
+        FormsAuthentication.SetAuthCookie(name, false);
+        Response.Redirect(Request.QueryString["ReturnUrl"] ?? FormsAuthentication.DefaultUrl);
     }
 }
