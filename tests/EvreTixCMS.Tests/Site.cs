@@ -74,8 +74,8 @@ namespace EvreTixCMS.Tests
             return Read(http.GetAsync(url).Result);
         }
 
-        /// <summary>Opens the page at url, then posts its form with the fields ("a=1&amp;b=2") and, if named, a file in Files.</summary>
-        public string Post(string url, string fields, string file = null)
+        /// <summary>Opens the page at url, then posts its form with the fields ("a=1&amp;b=2") and, if named, a file of size bytes in Files.</summary>
+        public string Post(string url, string fields, string file = null, int size = 2)
         {
             var form = new Dictionary<string, string>();
             foreach (Match m in Regex.Matches(Get(url), "name=\"(__\\w+)\" id=\"\\w+\" value=\"([^\"]*)\""))
@@ -86,7 +86,7 @@ namespace EvreTixCMS.Tests
             foreach (var field in form)
                 content.Add(new StringContent(field.Value), field.Key);
             if (file != null)
-                content.Add(new ByteArrayContent(new byte[] { 65, 66 }), "Files", file);
+                content.Add(new ByteArrayContent(new byte[size]), "Files", file);
             return Read(http.PostAsync(url, content).Result);
         }
 

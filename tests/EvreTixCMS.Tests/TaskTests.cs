@@ -42,6 +42,9 @@ namespace EvreTixCMS.Tests
             b.Post(b.Url, "TxtUserName=u" + site.Run + "&BtnLogin=1");
             Assert.EndsWith("/MIS/Task/AddTasj.aspx", b.Url);
             Assert.Contains("TextProName", b.Html);
+            b = new Browser(site.Base);
+            b.Post("User/Login.aspx?ReturnUrl=http://localhost:1/", "TxtUserName=u" + site.Run + "&BtnLogin=1");
+            Assert.EndsWith("/MIS/Task/", b.Url);
         }
 
         [Fact]
@@ -75,6 +78,8 @@ namespace EvreTixCMS.Tests
             Assert.Contains("value=\"改后" + site.Run + "\" name=\"TextProName\"", b.Html);
             Assert.Contains("value=\"丙\" name=\"TextInputer\"", b.Html);
             Assert.Contains("selected=\"selected\" value=\"3\"", b.Html);
+            site.NewUser().Post("MIS/Task/AddTasj.aspx?ID=" + id, "TextProName=他人" + site.Run + "&Button1=1");
+            Assert.Equal("改后" + site.Run, site.Query("select Name from ZL_Projects where ID=" + id));
         }
 
         [Fact]
@@ -87,6 +92,8 @@ namespace EvreTixCMS.Tests
             b.Post("MIS/Task/AddTasj.aspx", "TextProName=附件二" + site.Run + "&Button1=1", site.Run + ".exe");
             Assert.Contains("该类型文件不能上传", b.Html);
             Assert.False(File.Exists(folder + site.Run + ".exe"));
+            b.Post("MIS/Task/AddTasj.aspx", "TextProName=附件三" + site.Run + "&Button1=1", "big" + site.Run + ".txt", 600000);
+            Assert.False(File.Exists(folder + "big" + site.Run + ".txt"));
         }
 
         [Fact]
@@ -121,13 +128,13 @@ namespace EvreTixCMS.Tests
         public void TaskViewShowsTheTaskAndItsImportantEvents()
         {
             var b = site.NewUser();
-            string tid = AddTask(b, "查看" + site.Run, "&TextProContent=要求甲&TextInputer=乙");
+            string tid = AddTask(b, "查看" + site.Run, "&TextProContent=要求<1甲&TextInputer=乙");
             AddEvent(b, tid, "重要事件", "&drType=2&ckElit=on");
             AddEvent(b, tid, "平常事件", "&drType=2");
             b.Get("MIS/Task/TaskView.aspx?ID=" + tid);
             Assert.Contains("<span id=\"lblName\">查看" + site.Run + "</span>", b.Html);
             Assert.Contains("<span id=\"lblLeader\">乙</span>", b.Html);
-            Assert.Contains("<span id=\"lblRequirements\">要求甲</span>", b.Html);
+            Assert.Contains("<span id=\"lblRequirements\">要求&lt;1甲</span>", b.Html);
             Assert.Contains("<td>计划</td><td><a href=\"TaskInfoView.aspx?TID=" + tid + "&ID=", b.Html);
             Assert.Contains(">重要事件</a>", b.Html);
             Assert.DoesNotContain("平常事件", b.Html);
@@ -138,8 +145,10 @@ namespace EvreTixCMS.Tests
         {
             var b = site.NewUser();
             string tid = AddTask(b, "事件" + site.Run);
-            string id = AddEvent(b, tid, "汇报甲", "&drType=7&drLevel=2");
+            string id = AddEvent(b, tid, "汇报甲", "&drType=7&drLevel=2&ckElit=on");
+            site.NewUser().Post("MIS/Task/AddTaskInfo.aspx?TID=" + tid + "&ID=" + id, "txtTitle=他人&Button1=1");
             b.Get("MIS/Task/AddTaskInfo.aspx?TID=" + tid + "&ID=" + id);
+            Assert.Contains("name=\"ckElit\" checked=\"checked\"", b.Html);
             Assert.Contains("selected=\"selected\" value=\"7\"", b.Html);
             Assert.Contains("selected=\"selected\" value=\"2\"", b.Html);
             Assert.Contains("正文汇报甲</textarea>", b.Html);
@@ -182,6 +191,8 @@ namespace EvreTixCMS.Tests
             Assert.Contains("第一版</textarea>", b.Html);
             b.Post(b.Url, "txtContent=第二版&Button1=1");
             Assert.Equal("第二版", site.Query("select Content from ZL_MisInfo where ID=" + id));
+            site.NewUser().Post(b.Url, "txtContent=他人&Button1=1");
+            Assert.Equal("第二版", site.Query("select Content from ZL_MisInfo where ID=" + id));
         }
 
         [Fact]
@@ -200,6 +211,9 @@ namespace EvreTixCMS.Tests
             var b = site.NewUser();
             string tid = AddTask(b, "完成" + site.Run);
             string view = "MIS/Task/TaskInfoView.aspx?TID=" + tid + "&ID=" + AddEvent(b, tid, "待办甲");
+            site.NewUser().Post(view, "__EVENTTARGET=lbtSet");
+            b.Get(view);
+            Assert.Contains("lblProStatus\">进行中<", b.Html);
             b.Post(view, "__EVENTTARGET=lbtSet");
             b.Get(view);
             Assert.Contains("lblProStatus\">已完成<", b.Html);

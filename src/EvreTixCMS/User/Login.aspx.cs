@@ -17,6 +17,9 @@ public partial class User_Login : System.Web.UI.Page
         }
         SqlHelper.ExecuteScalar("insert into ZL_User (UserName) select @UserName where not exists (select 1 from ZL_User where UserName=@UserName)", new SqlParameter("UserName", name));
         FormsAuthentication.SetAuthCookie(name, false);
-        Response.Redirect(Request.QueryString["ReturnUrl"] ?? FormsAuthentication.DefaultUrl);
+        string url = Request.QueryString["ReturnUrl"];
+        if (url == null || !url.StartsWith("/") || url.StartsWith("//") || url.StartsWith("/\\"))
+            url = FormsAuthentication.DefaultUrl;
+        Response.Redirect(url);
     }
 }

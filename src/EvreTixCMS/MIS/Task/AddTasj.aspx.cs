@@ -42,6 +42,8 @@ public partial class MIS_Task_AddTasj : System.Web.UI.Page
         {
             int id = DataConverter.CLng(Request.QueryString["ID"]);
             mps = bps.SelectByType(id);
+            if (mps.UserID != buser.GetLogin().UserID)
+                function.JsAlert("无权修改此任务！", "Default.aspx");
         }
         mps.Name = Request.Form["TextProName"];
         mps.TypeID = 1;
@@ -120,6 +122,7 @@ public partial class MIS_Task_AddTasj : System.Web.UI.Page
             if (Files.PostedFile.ContentLength > size)
             {
                 lbMsg.Text = "你的文件过大,单个附件小于 500KB";
+                return "";
             }
         }
         if (ok == true)

@@ -42,7 +42,7 @@ public class MIS_Task_AddTaskInfo : System.Web.UI.Page
             {
                 int tid = DataConverter.CLng(Request.QueryString["TID"]);
                 mpro = bpro.SelectByType(tid);
-                lblName.Text = mpro.Name;
+                lblName.Text = HttpUtility.HtmlEncode(mpro.Name);
             }
             if (Request.QueryString["ID"] != null)
             {
@@ -52,6 +52,7 @@ public class MIS_Task_AddTaskInfo : System.Web.UI.Page
                 txtContent.Text = model.Content;
                 drType.SelectedValue = model.Type.ToString();
                 drLevel.SelectedValue = model.Level.ToString();
+                ckElit.Checked = model.IsElit == 1;
             }
         }
         
@@ -62,6 +63,8 @@ public class MIS_Task_AddTaskInfo : System.Web.UI.Page
         {
             int tid = DataConverter.CLng(Request.QueryString["ID"]);
             model = bll.SelReturnModel(tid);
+            if (model.Inputer != buser.GetLogin().UserName)
+                function.JsAlert("无权修改此事件！", "TaskView.aspx?ID=" + model.ProID);
         }
 
         model.Title = txtTitle.Text;

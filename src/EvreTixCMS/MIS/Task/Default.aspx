@@ -27,7 +27,7 @@
 <table>
 <tr><th>状态</th><th>任务</th><th>负责人</th><th>创建人</th><th>创建时间</th></tr>
 <asp:Repeater ID="Repeater1" runat="server"><ItemTemplate>
-<tr><td><%# GetStatus(Convert.ToInt32(Eval("ProStatus"))) %></td><td><a href="TaskView.aspx?ID=<%# Eval("ID") %>"><%# Eval("Name") %></a></td><td><%# Eval("Leader") %></td><td><%# GetUName(Convert.ToInt32(Eval("UserID"))) %></td><td><%# Eval("ApplicationTime") %></td></tr>
+<tr><td><%# GetStatus(Convert.ToInt32(Eval("ProStatus"))) %></td><td><a href="TaskView.aspx?ID=<%# Eval("ID") %>"><%# HttpUtility.HtmlEncode(Eval("Name")) %></a></td><td><%# HttpUtility.HtmlEncode(Eval("Leader")) %></td><td><%# GetUName(Convert.ToInt32(Eval("UserID"))) %></td><td><%# Eval("ApplicationTime") %></td></tr>
 </ItemTemplate></asp:Repeater>
 </table>
 <p>
@@ -39,7 +39,7 @@
 </p>
 <h3>我的事件</h3>
 <asp:Repeater ID="Repeater2" runat="server"><ItemTemplate>
-<div><a href="TaskInfoView.aspx?TID=<%# Eval("ProID") %>&ID=<%# Eval("ID") %>"><%# Eval("Title") %></a></div>
+<div><a href="TaskInfoView.aspx?TID=<%# Eval("ProID") %>&ID=<%# Eval("ID") %>"><%# HttpUtility.HtmlEncode(Eval("Title")) %></a></div>
 </ItemTemplate></asp:Repeater>
 </form>
 </body>

@@ -26,7 +26,7 @@
 <p><a href="AddTaskInfo.aspx?TID=<%: Request.QueryString["TID"] %>">添加事件</a> <a href="TaskView.aspx?ID=<%: Request.QueryString["TID"] %>">返回任务</a></p>
 <table>
 <asp:Repeater ID="Repeater1" runat="server"><ItemTemplate>
-<tr><td><%# GetStatus(Convert.ToInt32(Eval("Status"))) %></td><td><%# GetType(Convert.ToInt32(Eval("Type"))) %></td><td><a href="TaskInfoView.aspx?TID=<%# Eval("ProID") %>&ID=<%# Eval("ID") %>"><%# Eval("Title") %></a></td><td><%# Eval("Inputer") %></td><td><%# Eval("CreateTime") %></td></tr>
+<tr><td><%# GetStatus(Convert.ToInt32(Eval("Status"))) %></td><td><%# GetType(Convert.ToInt32(Eval("Type"))) %></td><td><a href="TaskInfoView.aspx?TID=<%# Eval("ProID") %>&ID=<%# Eval("ID") %>"><%# HttpUtility.HtmlEncode(Eval("Title")) %></a></td><td><%# HttpUtility.HtmlEncode(Eval("Inputer")) %></td><td><%# Eval("CreateTime") %></td></tr>
 </ItemTemplate></asp:Repeater>
 </table>
 </body>

@@ -18,7 +18,7 @@
 </p>
 <h3>评论</h3>
 <asp:Repeater ID="Repeater1" runat="server"><ItemTemplate>
-<p><%# Eval("Inputer") %> <%# Eval("CreateTime") %><br /><%# Eval("Content") %></p>
+<p><%# HttpUtility.HtmlEncode(Eval("Inputer")) %> <%# Eval("CreateTime") %><br /><%# HttpUtility.HtmlEncode(Eval("Content")) %></p>
 </ItemTemplate></asp:Repeater>
 <p>
 共<asp:Label ID="Allnum" runat="server" />条

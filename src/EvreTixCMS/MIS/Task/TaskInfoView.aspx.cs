@@ -31,20 +31,20 @@ public partial class MIS_Task_TaskInfoView : System.Web.UI.Page
                 mpro = bpro.SelectByType(id);
                 if (mpro != null)
                 {
-                    lblName.Text = mpro.Name;
+                    lblName.Text = HttpUtility.HtmlEncode(mpro.Name);
                 }
             }
             if (Request.QueryString["ID"] != null)
             {
                 int id = DataConverter.CLng(Request.QueryString["ID"]);
                 model = bll.SelReturnModel(id);
-                lblTitle.Text = model.Title;
+                lblTitle.Text = HttpUtility.HtmlEncode(model.Title);
                 lblProStatus.Text = GetStatus(model.Status);
                 lblCreateTime.Text = model.CreateTime.ToString();
                 lblType.Text = GetType(model.Type);
                 lblLevel.Text = GetLevel(model.Level);
-                lblInputer.Text = model.Inputer.ToString();
-                lblContent.Text = model.Content;
+                lblInputer.Text = HttpUtility.HtmlEncode(model.Inputer.ToString());
+                lblContent.Text = HttpUtility.HtmlEncode(model.Content);
                 lblJoiner.Text = model.IsShare;
             }
             dt = bll.Sel("ProID=" + DataConverter.CLng(Request.QueryString["ID"]) + " And Type=21", "");
@@ -55,7 +55,7 @@ public partial class MIS_Task_TaskInfoView : System.Web.UI.Page
     {
         int id = DataConverter.CLng(Request.QueryString["ID"]);
         model = bll.SelReturnModel(id);
-        if (model != null)
+        if (model != null && model.Inputer == buser.GetLogin().UserName)
         {
             bll.Update("Status = 1", "ID=" + id);
         }
@@ -120,7 +120,7 @@ public partial class MIS_Task_TaskInfoView : System.Web.UI.Page
             int id = DataConverter.CLng(Request.QueryString["ID"]);
             model = bll.SelReturnModel(id);
         }
-        model.Title = lblTitle.Text;
+        model.Title = HttpUtility.HtmlDecode(lblTitle.Text);
         model.Content = TextProContent.Text;
         model.CreateTime = System.DateTime.Now;
         model.ProID = DataConverter.CLng(Request.QueryString["ID"]);
@@ -131,7 +131,7 @@ public partial class MIS_Task_TaskInfoView : System.Web.UI.Page
         model.IsShare = lblJoiner.Text;
         model.IsElit = 0;
         bll.insert(model);
-        function.JsAlert("发表成功！", "TaskInfoView.aspx?TID=" + Request.QueryString["TID"] + "&ID=" + Request.QueryString["ID"]);
+        function.JsAlert("发表成功！", "TaskInfoView.aspx?TID=" + HttpUtility.UrlEncode(Request.QueryString["TID"]) + "&ID=" + HttpUtility.UrlEncode(Request.QueryString["ID"]));
     }
     public void Page_list(DataTable Cll)
     {
@@ -180,10 +180,10 @@ public partial class MIS_Task_TaskInfoView : System.Web.UI.Page
         {
             Nextpage.Enabled = true;
         }
-        Toppage.Text = "<a href=?Currentpage=0&ID=" + Request["ID"] + "&TID=" + Request["TID"] + ">首页</a>";
-        Nextpage.Text = "<a href=?ID=" + Request["ID"] + "&TID=" + Request["TID"] + "&Currentpage=" + lastpage + ">上一页</a>";
-        Downpage.Text = "<a href=?ID=" + Request["ID"] + "&TID=" + Request["TID"] + "&Currentpage=" + downpage + ">下一页</a>";
-        Endpage.Text = "<a href=?ID=" + Request["ID"] + "&TID=" + Request["TID"] + "&Currentpage=" + endpage + ">尾页</a>";
+        Toppage.Text = "<a href=?Currentpage=0&ID=" + HttpUtility.UrlEncode(Request["ID"]) + "&TID=" + HttpUtility.UrlEncode(Request["TID"]) + ">首页</a>";
+        Nextpage.Text = "<a href=?ID=" + HttpUtility.UrlEncode(Request["ID"]) + "&TID=" + HttpUtility.UrlEncode(Request["TID"]) + "&Currentpage=" + lastpage + ">上一页</a>";
+        Downpage.Text = "<a href=?ID=" + HttpUtility.UrlEncode(Request["ID"]) + "&TID=" + HttpUtility.UrlEncode(Request["TID"]) + "&Currentpage=" + downpage + ">下一页</a>";
+        Endpage.Text = "<a href=?ID=" + HttpUtility.UrlEncode(Request["ID"]) + "&TID=" + HttpUtility.UrlEncode(Request["TID"]) + "&Currentpage=" + endpage + ">尾页</a>";
         Nowpage.Text = page.ToString();
         PageSize.Text = maxpage.ToString();
         pagess.Text = pdssOrders.PageSize.ToString();

@@ -26,15 +26,15 @@ public partial class MIS_Task_TaskView : System.Web.UI.Page
         {
             int id = DataConverter.CLng(Request.QueryString["ID"]);
             model = bll.SelectByType(id);
-            lblName.Text = model.Name;
-            lblLeader.Text = model.Leader;
+            lblName.Text = HttpUtility.HtmlEncode(model.Name);
+            lblLeader.Text = HttpUtility.HtmlEncode(model.Leader);
             lblLevel.Text = model.ProjectLevel.ToString();
 
             lblUserID.Text = model.UserID.ToString();
             lblProStatus.Text = model.ProStatus.ToString();
-            lblJoiner.Text = model.WebCoding.ToString();
+            lblJoiner.Text = HttpUtility.HtmlEncode(model.WebCoding.ToString());
             lblCompletionTime.Text = model.CompletionTime.ToString();
-            lblRequirements.Text = model.Requirements;
+            lblRequirements.Text = HttpUtility.HtmlEncode(model.Requirements);
             bind();
         }
     }

@@ -39,7 +39,7 @@ public class MIS_Task_AddTotal : System.Web.UI.Page
             {
                 int tid = DataConverter.CLng(Request.QueryString["TID"]);
                 mpro = bpro.SelectByType(tid);
-                lblName.Text = mpro.Name;
+                lblName.Text = HttpUtility.HtmlEncode(mpro.Name);
             }
             if (Request.QueryString["ID"] != null)
             {
@@ -56,9 +56,11 @@ public class MIS_Task_AddTotal : System.Web.UI.Page
         {
             int tid = DataConverter.CLng(Request.QueryString["ID"]);
             model = bll.SelReturnModel(tid);
+            if (model.Inputer != buser.GetLogin().UserName)
+                function.JsAlert("无权修改此总结！", "TaskView.aspx?ID=" + model.ProID);
         }
 
-        model.Title = lblName.Text + "总结";
+        model.Title = HttpUtility.HtmlDecode(lblName.Text) + "总结";
         model.Content = txtContent.Text;
         model.CreateTime = DateTime.Now;
         model.ProID = DataConverter.CLng(Request.QueryString["TID"]);
