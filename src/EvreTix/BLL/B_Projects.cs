@@ -9,7 +9,7 @@ namespace EvreTix.BLL
     {
         private string TbName = "ZL_Projects";
         /// <summary>The task with that ID, or null</summary>
-        public M_Projects SelectByType(int id)
+        public M_Projects SelectByID(int id)
         {
             return SqlHelper.GetModel<M_Projects>(Sel("ID=" + id, ""));
         }

@@ -26,7 +26,7 @@ public partial class MIS_Task_AddTasj : System.Web.UI.Page
         if (!IsPostBack && Request.QueryString["ID"] != null)
         {
             int id = DataConverter.CLng(Request.QueryString["ID"]);
-            mps = bps.SelectByType(id);
+            mps = bps.SelectByID(id);
             TextProName.Text = mps.Name;
             TextProContent.Text = mps.Requirements;
             TextEndDate.Text = mps.CompletionTime.ToString();
@@ -41,7 +41,7 @@ public partial class MIS_Task_AddTasj : System.Web.UI.Page
         if (Request.QueryString["ID"] != null)
         {
             int id = DataConverter.CLng(Request.QueryString["ID"]);
-            mps = bps.SelectByType(id);
+            mps = bps.SelectByID(id);
             if (mps.UserID != buser.GetLogin().UserID)
                 function.JsAlert("无权修改此任务！", "Default.aspx");
         }

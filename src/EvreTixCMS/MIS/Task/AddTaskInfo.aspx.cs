@@ -41,7 +41,7 @@ public class MIS_Task_AddTaskInfo : System.Web.UI.Page
             if (Request.QueryString["TID"] != null)
             {
                 int tid = DataConverter.CLng(Request.QueryString["TID"]);
-                mpro = bpro.SelectByType(tid);
+                mpro = bpro.SelectByID(tid);
                 lblName.Text = HttpUtility.HtmlEncode(mpro.Name);
             }
             if (Request.QueryString["ID"] != null)

@@ -28,7 +28,7 @@ public partial class MIS_Task_TaskInfoView : System.Web.UI.Page
             if (Request.QueryString["TID"] != null)
             {
                 int id = DataConverter.CLng(Request.QueryString["TID"]);
-                mpro = bpro.SelectByType(id);
+                mpro = bpro.SelectByID(id);
                 if (mpro != null)
                 {
                     lblName.Text = HttpUtility.HtmlEncode(mpro.Name);

@@ -25,7 +25,7 @@ public partial class MIS_Task_TaskView : System.Web.UI.Page
         if (!IsPostBack&& Request.QueryString["ID"] != null)
         {
             int id = DataConverter.CLng(Request.QueryString["ID"]);
-            model = bll.SelectByType(id);
+            model = bll.SelectByID(id);
             lblName.Text = HttpUtility.HtmlEncode(model.Name);
             lblLeader.Text = HttpUtility.HtmlEncode(model.Leader);
             lblLevel.Text = model.ProjectLevel.ToString();
