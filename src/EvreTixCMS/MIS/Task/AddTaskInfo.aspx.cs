@@ -46,8 +46,8 @@ public class MIS_Task_AddTaskInfo : System.Web.UI.Page
             }
             if (Request.QueryString["ID"] != null)
             {
-                int tid = DataConverter.CLng(Request.QueryString["ID"]);
-                model = bll.SelReturnModel(tid);
+                int id = DataConverter.CLng(Request.QueryString["ID"]);
+                model = bll.SelReturnModel(id);
                 txtTitle.Text = model.Title;
                 txtContent.Text = model.Content;
                 drType.SelectedValue = model.Type.ToString();
@@ -61,8 +61,8 @@ public class MIS_Task_AddTaskInfo : System.Web.UI.Page
     {
         if (Request.QueryString["ID"] != null)
         {
-            int tid = DataConverter.CLng(Request.QueryString["ID"]);
-            model = bll.SelReturnModel(tid);
+            int id = DataConverter.CLng(Request.QueryString["ID"]);
+            model = bll.SelReturnModel(id);
             if (model.Inputer != buser.GetLogin().UserName)
                 function.JsAlert("无权修改此事件！", "TaskView.aspx?ID=" + model.ProID);
         }

@@ -43,8 +43,8 @@ public class MIS_Task_AddTotal : System.Web.UI.Page
             }
             if (Request.QueryString["ID"] != null)
             {
-                int tid = DataConverter.CLng(Request.QueryString["ID"]);
-                model = bll.SelReturnModel(tid);
+                int id = DataConverter.CLng(Request.QueryString["ID"]);
+                model = bll.SelReturnModel(id);
                 txtContent.Text = model.Content;
             }
         }
@@ -54,8 +54,8 @@ public class MIS_Task_AddTotal : System.Web.UI.Page
     {
         if (Request.QueryString["ID"] != null)
         {
-            int tid = DataConverter.CLng(Request.QueryString["ID"]);
-            model = bll.SelReturnModel(tid);
+            int id = DataConverter.CLng(Request.QueryString["ID"]);
+            model = bll.SelReturnModel(id);
             if (model.Inputer != buser.GetLogin().UserName)
                 function.JsAlert("无权修改此总结！", "TaskView.aspx?ID=" + model.ProID);
         }
