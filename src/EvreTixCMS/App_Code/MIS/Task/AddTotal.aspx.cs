@@ -15,7 +15,7 @@ using EvreTix.Model;
 public class MIS_Task_AddTotal : System.Web.UI.Page
 {
     protected Label lblName;
-    protected Label drType;
+    protected Label lblType;
     protected TextBox txtContent;
     protected FileUpload files;
     protected Button Button1;
