@@ -68,9 +68,9 @@ public partial class MIS_Task_TaskEvent : System.Web.UI.Page
                 return "进行中";
         }
     }
-    protected string GetType(int Sta)
+    protected string GetType(int type)
     {
-        switch (Sta)
+        switch (type)
         {
             case 0:
                 return "记录";

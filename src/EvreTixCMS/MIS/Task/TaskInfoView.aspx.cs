@@ -73,9 +73,9 @@ public partial class MIS_Task_TaskInfoView : System.Web.UI.Page
                 return "进行中";
         }
     }
-    protected string GetLevel(int Sta)
+    protected string GetLevel(int level)
     {
-        switch (Sta)
+        switch (level)
         {
             case 0:
                 return "不重要不紧急";
@@ -89,9 +89,9 @@ public partial class MIS_Task_TaskInfoView : System.Web.UI.Page
                 return "不重要不紧急";
         }
     }
-    protected string GetType(int Sta)
+    protected string GetType(int type)
     {
-        switch (Sta)
+        switch (type)
         {
             case 0:
                 return "记录";

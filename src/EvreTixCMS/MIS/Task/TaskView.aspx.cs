@@ -61,9 +61,9 @@ public partial class MIS_Task_TaskView : System.Web.UI.Page
                 return "";
         }
     }
-    protected string GetType(int Sta)
+    protected string GetType(int type)
     {
-        switch (Sta)
+        switch (type)
         {
             case 0:
                 return "记录";
