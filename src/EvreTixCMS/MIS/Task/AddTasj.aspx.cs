@@ -86,7 +86,6 @@ public partial class MIS_Task_AddTasj : System.Web.UI.Page
                         DataTable dt1 = bps.SelByName(TextProName.Text.Trim());
                         if (dt1 != null && dt1.Rows.Count > 0)
                         {
-                            int pid = DataConverter.CLng(dt1.Rows[0]["ID"].ToString());
                             Response.Write("<script>alert('添加成功！！！');location.href='Default.aspx';</script>");
                             LblMessage.Text = "";
                         }

@@ -43,7 +43,7 @@ public partial class MIS_Task_TaskInfoView : System.Web.UI.Page
                 lblCreateTime.Text = model.CreateTime.ToString();
                 lblType.Text = GetType(model.Type);
                 lblLevel.Text = GetLevel(model.Level);
-                lblInputer.Text = HttpUtility.HtmlEncode(model.Inputer.ToString());
+                lblInputer.Text = HttpUtility.HtmlEncode(model.Inputer);
                 lblContent.Text = HttpUtility.HtmlEncode(model.Content);
                 lblJoiner.Text = model.IsShare;
             }

@@ -32,7 +32,7 @@ public partial class MIS_Task_TaskView : System.Web.UI.Page
 
             lblUserID.Text = model.UserID.ToString();
             lblProStatus.Text = model.ProStatus.ToString();
-            lblJoiner.Text = HttpUtility.HtmlEncode(model.WebCoding.ToString());
+            lblJoiner.Text = HttpUtility.HtmlEncode(model.WebCoding);
             lblCompletionTime.Text = model.CompletionTime.ToString();
             lblRequirements.Text = HttpUtility.HtmlEncode(model.Requirements);
             bind();
