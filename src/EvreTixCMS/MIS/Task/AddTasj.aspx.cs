@@ -14,7 +14,6 @@ using EvreTix.BLL;
 
 public partial class MIS_Task_AddTasj : System.Web.UI.Page
 {
-    EvreTix.Model.M_Mis mmis = new EvreTix.Model.M_Mis();
     EvreTix.BLL.B_User buser = new B_User();
     M_Projects mps = new M_Projects();
     B_Projects bps = new B_Projects();

@@ -1,6 +1,0 @@
-namespace EvreTix.Model
-{
-    public class M_Mis
-    {
-    }
-}
