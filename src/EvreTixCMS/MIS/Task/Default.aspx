@@ -32,9 +32,9 @@
 </table>
 <p>
 共<asp:Label ID="Allnum" runat="server" />条
-<asp:Label ID="Toppage" runat="server" /> <asp:Label ID="Nextpage" runat="server" /> <asp:Label ID="Downpage" runat="server" /> <asp:Label ID="Endpage" runat="server" />
-第<asp:Label ID="Nowpage" runat="server" />/<asp:Label ID="PageSize" runat="server" />页
-每页<asp:Label ID="pagess" runat="server" />条
+<asp:Label ID="Toppage" runat="server" /> <asp:Label ID="Prevpage" runat="server" /> <asp:Label ID="Downpage" runat="server" /> <asp:Label ID="Endpage" runat="server" />
+第<asp:Label ID="Nowpage" runat="server" />/<asp:Label ID="PageCount" runat="server" />页
+每页<asp:Label ID="PageSize" runat="server" />条
 转到<asp:DropDownList ID="DropDownList1" runat="server" />页
 </p>
 <h3>我的事件</h3>

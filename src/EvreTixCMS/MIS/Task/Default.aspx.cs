@@ -73,19 +73,19 @@ public partial class MIS_Task_Default : System.Web.UI.Page
         if (lastpage <= 0)
         {
             lastpage = 0;
-            Nextpage.Enabled = false;
+            Prevpage.Enabled = false;
         }
         else
         {
-            Nextpage.Enabled = true;
+            Prevpage.Enabled = true;
         }
         Toppage.Text = "<a href=?Currentpage=0&Mid=" + id + ">首页</a>";
-        Nextpage.Text = "<a href=?Mid=" + id + "&Currentpage=" + lastpage + ">上一页</a>";
+        Prevpage.Text = "<a href=?Mid=" + id + "&Currentpage=" + lastpage + ">上一页</a>";
         Downpage.Text = "<a href=?Mid=" + id + "&Currentpage=" + downpage + ">下一页</a>";
         Endpage.Text = "<a href=?Mid=" + id + "&Currentpage=" + endpage + ">尾页</a>";
         Nowpage.Text = page.ToString();
-        PageSize.Text = maxpage.ToString();
-        pagess.Text = pdssOrders.PageSize.ToString();
+        PageCount.Text = maxpage.ToString();
+        PageSize.Text = pdssOrders.PageSize.ToString();
         if (!this.Page.IsPostBack)
         {
             for (int i = 1; i <= maxpage; i++)
