@@ -180,10 +180,11 @@ public partial class MIS_Task_TaskInfoView : System.Web.UI.Page
         {
             Prevpage.Enabled = true;
         }
-        Toppage.Text = "<a href=?Currentpage=0&ID=" + HttpUtility.UrlEncode(Request["ID"]) + "&TID=" + HttpUtility.UrlEncode(Request["TID"]) + ">首页</a>";
-        Prevpage.Text = "<a href=?ID=" + HttpUtility.UrlEncode(Request["ID"]) + "&TID=" + HttpUtility.UrlEncode(Request["TID"]) + "&Currentpage=" + lastpage + ">上一页</a>";
-        Downpage.Text = "<a href=?ID=" + HttpUtility.UrlEncode(Request["ID"]) + "&TID=" + HttpUtility.UrlEncode(Request["TID"]) + "&Currentpage=" + downpage + ">下一页</a>";
-        Endpage.Text = "<a href=?ID=" + HttpUtility.UrlEncode(Request["ID"]) + "&TID=" + HttpUtility.UrlEncode(Request["TID"]) + "&Currentpage=" + endpage + ">尾页</a>";
+        string ids = "ID=" + HttpUtility.UrlEncode(Request["ID"]) + "&TID=" + HttpUtility.UrlEncode(Request["TID"]);
+        Toppage.Text = "<a href=?Currentpage=0&" + ids + ">首页</a>";
+        Prevpage.Text = "<a href=?" + ids + "&Currentpage=" + lastpage + ">上一页</a>";
+        Downpage.Text = "<a href=?" + ids + "&Currentpage=" + downpage + ">下一页</a>";
+        Endpage.Text = "<a href=?" + ids + "&Currentpage=" + endpage + ">尾页</a>";
         Nowpage.Text = page.ToString();
         PageCount.Text = maxpage.ToString();
         PageSize.Text = pdssOrders.PageSize.ToString();
